@@ -58,7 +58,7 @@ namespace UnityEngine.UI
 {
     public class Image : Component
     {
-        public float fillAmount = 1;
+        public float fillAmount;
     }
 }
 
