@@ -87,7 +87,8 @@ public class Level
             + Invariant($" body={At("Body")} drifter={At("Drifter")} v={GameObject.Find("Drifter").GetComponent<Rigidbody>().velocity} follower={At("Follower")}");
     }
 
-    static Vector3 At(string name)
+    // Where the named object stands; the tests read it too.
+    public static Vector3 At(string name)
     {
         return GameObject.Find(name).transform.position;
     }

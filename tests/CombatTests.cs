@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
+using static Level;
 using static Play;
 
 public class CombatTests

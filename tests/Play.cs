@@ -19,9 +19,4 @@ public static class Play
     {
         return GameObject.Find(name).GetComponent<T>();
     }
-
-    public static Vector3 At(string name)
-    {
-        return GameObject.Find(name).transform.position;
-    }
 }
