@@ -119,7 +119,7 @@ public class Level
         Box(player, 1, 2, 1);
         Player2 hero = player.AddComponent<Player2>();
         hero.rb = player.AddComponent<Rigidbody>();
-        hero.speed = 0.5f;
+        hero.speed = 2.5f;
         hero.jumpHeight = 100;
         hero.groundCheck = Make("GroundCheck", 0, -1, 0, player.transform).transform;
         hero.groundDistance = 0.1f;

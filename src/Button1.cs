@@ -40,6 +40,7 @@ public class Button1 : MonoBehaviour
 		if(time >= 1)
 		{
 			go = false;
+			start = false;
 			time = 0;
 		}
 		if(go == true)

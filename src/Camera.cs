@@ -15,6 +15,7 @@ public class Camera : MonoBehaviour
     public GameObject Button1;
     public GameObject Button2;
     public int dmg;
+    bool clicked;
     private void Awake()
     {
         Cursor.lockState = CursorLockMode.Locked;
@@ -30,7 +31,7 @@ public class Camera : MonoBehaviour
 		    {
 			    if(hit.collider.gameObject.layer == 12)
 			    {
-				    if(Input.GetMouseButtonDown(0))
+				    if(clicked)
                     {
                         hit.collider.gameObject.GetComponent<Enemy1>().getDamage(dmg);
                     }
@@ -47,7 +48,7 @@ public class Camera : MonoBehaviour
                 if(hit.collider.gameObject.layer == 14)
 			    {
                     Debug.Log("lool");
-				    if(Input.GetMouseButtonDown(0))
+				    if(clicked)
                     {
                         hit.collider.gameObject.GetComponent<Enemy2>().getDamage2(dmg);
                     }
@@ -76,11 +77,17 @@ public class Camera : MonoBehaviour
            			Button2.GetComponent<Button1>().go = true;
                 }
 		    }
+            clicked = false;
     }
 
     // Update is called once per frame
     void Update()
     {
+        // A click is kept for the next physics step, which may not come in this frame.
+        if(Input.GetMouseButtonDown(0))
+        {
+            clicked = true;
+        }
         // Mouse look is frozen while the held E attack has energy.
         if(Input.GetKey(KeyCode.E))
         {

@@ -103,13 +103,13 @@ using UnityEngine.AI;
         void OnTriggerEnter(Collider col)
 	    {
             // The player entering starts the firing loop and stops the chase. Any other collider
-            // entering resumes the chase.
+            // entering while the player is outside stops what is left of the loop.
             if(col.gameObject.name == "Player")
             {
                 PlayerNotHitted = false;
                 StartCoroutine(DoSomething());
             }
-            else
+            else if(PlayerNotHitted == true)
             {
                 PlayerNotHitted = true;
                 StopCoroutine("DoSomething");

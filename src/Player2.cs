@@ -126,7 +126,7 @@ public class Player2 : MonoBehaviour
         float x = Input.GetAxisRaw("Horizontal");
         float z = Input.GetAxisRaw("Vertical");
         // Both axes are negated, and the vector is then turned into the body's local space below.
-        Vector3 d = new Vector3(-x, 0f, -z) * speed / 10;
+        Vector3 d = new Vector3(-x, 0f, -z) * speed * Time.deltaTime;
 
         // saving default positions to be able rotate and continue rotation
         if (x == 1f)
@@ -157,7 +157,7 @@ public class Player2 : MonoBehaviour
         if (!isGrounded)
         {
             // This extra pull while airborne shortens the fall.
-            rb.AddForce(Vector3.down * 1000, ForceMode.Force);
+            rb.AddForce(Vector3.down * 1000 * Time.deltaTime, ForceMode.Impulse);
         }
 
     }

@@ -105,7 +105,8 @@ public class CombatTests
         Player2 hero = Get<Player2>("Player");
         Lines("60 W A");
         Vector3 held = At("Enemy2");
-        Lines("30");
+        // A fireball entering the trigger while the player is inside changes nothing.
+        Lines("1 Q", "30");
         Assert.Equal(9, hero.hp);
         Assert.Null(GameObject.Find("Laser(Clone)"));
         Lines("120");
@@ -126,7 +127,7 @@ public class CombatTests
         Player2 hero = Get<Player2>("Player");
         Enemy1 melee = Get<Enemy1>("Enemy1");
         Renderer mesh = Get<Renderer>("Enemy1Mesh");
-        Lines("80 W", "1 Mouse0");
+        Lines("80 W", "1 Mouse0", "1");
         Assert.Equal(Color.red, mesh.sharedMaterial.color);
         Assert.Equal(new Color(1, 1, 1), melee.originalMat.color);
         Lines("15");

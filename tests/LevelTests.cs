@@ -18,6 +18,11 @@ public class LevelTests
         Assert.Equal(1.9f, At("Door2").z, 2);
         Lines("60");
         Assert.InRange(At("Car").y, -0.47f, -0.44f);
+        // Sent again, the car goes down for a full second once more.
+        Lines("25", "5 Mouse0", "46");
+        Assert.True(Get<Button1>("Car").go);
+        Lines("1");
+        Assert.False(Get<Button1>("Car").go);
     }
 
     [Fact]
