@@ -107,12 +107,12 @@ using UnityEngine.AI;
             if(col.gameObject.name == "Player")
             {
                 PlayerNotHitted = false;
-                StartCoroutine(DoSomething());
+                StartCoroutine(Shoot());
             }
             else if(PlayerNotHitted == true)
             {
                 PlayerNotHitted = true;
-                StopCoroutine("DoSomething");
+                StopCoroutine("Shoot");
             }
 	    }
 	    void OnTriggerExit(Collider col)
@@ -129,14 +129,14 @@ using UnityEngine.AI;
         /// Fires one bullet, waits 3 s, then starts itself again while the player is still inside
         /// the trigger. Each round nests a new coroutine.
         /// </summary>
-        IEnumerator DoSomething()
+        IEnumerator Shoot()
         {
           if(PlayerNotHitted == false)
           {
             Instantiate(bullet, raycastObj.position, raycastObj.rotation);
             Debug.Log("xd");
             yield return new WaitForSeconds(3);
-            yield return StartCoroutine("DoSomething", 3.0f);
+            yield return StartCoroutine("Shoot", 3.0f);
           }
         }
     }
