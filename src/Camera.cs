@@ -50,13 +50,13 @@ public class Camera : MonoBehaviour
                     Debug.Log("lool");
 				    if(clicked)
                     {
-                        hit.collider.gameObject.GetComponent<Enemy2>().getDamage2(dmg);
+                        hit.collider.gameObject.GetComponent<Enemy2>().getDamage(dmg);
                     }
                     if(Input.GetKey(KeyCode.E))
                     {
                         if(player.GetComponent<Player2>().energy > 0)
                         {
-                            hit.collider.gameObject.GetComponent<Enemy2>().getDamage2(dmg/3);
+                            hit.collider.gameObject.GetComponent<Enemy2>().getDamage(dmg/3);
                         }
                     }
 			    }

@@ -94,7 +94,7 @@ using UnityEngine.AI;
                 timeSince2 += Time.deltaTime;
             }
         }
-        public void getDamage2(int dmg)
+        public void getDamage(int dmg)
         {
             mesh.GetComponent<Renderer>().material.color = Color.red;
             startTimingColor = true;

@@ -49,7 +49,7 @@ public class FIREBALL : MonoBehaviour
         {
             if(isUpgraded == false)
             {
-                col.gameObject.GetComponent<Enemy2>().getDamage2(dmg);
+                col.gameObject.GetComponent<Enemy2>().getDamage(dmg);
                 Destroy(gameObject);
             }
         }
