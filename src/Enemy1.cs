@@ -126,8 +126,6 @@ using UnityEngine.AI;
                     mesh.GetComponent<MeshAnim>().attack = true;
                     playerSCR.GetComponent<Player2>().TakeDmgPlayer(dmg1);
                     timeSince = 0;
-                    startTiming2 = true;
-                    startTiming = false;
                 }
             }
             else

@@ -111,7 +111,6 @@ using UnityEngine.AI;
             }
             else if(PlayerNotHitted == true)
             {
-                PlayerNotHitted = true;
                 StopCoroutine("Shoot");
             }
 	    }
