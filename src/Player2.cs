@@ -7,8 +7,6 @@ using UnityEngine.UI;
 /// </summary>
 public class Player2 : MonoBehaviour
 {
-    // XP bar, Mana bar, Estus, energy system
-    // assign me please
     public GameObject fireball;
     public Transform fireballSpawn;
 
